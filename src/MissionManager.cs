@@ -122,6 +122,7 @@ public class MissionManager : MonoBehaviour
 
         missionName.text = _missionName;
         pauseMissionName.text = _missionName;
+        anountKilledText.text = _progress;
 
         // Stops the previous fade so the new name shows at full alpha for the full time.
         if (missionInfoFadeCoroutine != null)

@@ -1,0 +1,5 @@
+public enum TaskType
+{
+    None,
+    Kill
+}
