@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,21 @@ public abstract class EngineTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+    }
+
+    /// <summary>
+    /// Loads the Game scene in mission or free mode and runs its first frame.
+    /// </summary>
+    protected static void LoadGame(bool missionMode)
+    {
+        PlayerPrefs.SetInt("MissionsMode", missionMode ? 1 : 0);
+        Engine.LoadScene(1);
+        Frames(1f / 30f);
+    }
+
+    protected int Count(string line)
+    {
+        return output.ToString().Split('\n').Count(l => l.TrimEnd() == line);
     }
 
     protected static void Frames(float seconds)

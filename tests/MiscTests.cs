@@ -7,7 +7,8 @@ public class MiscTests : EngineTest
     [Fact]
     public void SwipeGivesPointerDeltaTimesFrameTimeAndStopsOnRelease()
     {
-        SimpleSwipe swipe = new GameObject("Swipe").AddComponent<SimpleSwipe>();
+        Engine.LoadScene(0);
+        SimpleSwipe swipe = Find<SimpleSwipe>("SimpleSwipe");
         Input.mousePosition = new Vector3(100f, 100f, 0f);
         Input.PressMouse(true);
         Engine.Step(0.1f);
@@ -24,18 +25,19 @@ public class MiscTests : EngineTest
     [Fact]
     public void SkinPreviewTurnsInUnscaledTimeAlsoWhenPaused()
     {
-        GameObject model = new GameObject("Preview", typeof(SpinSkinModel));
+        LoadGame(false);
+        Transform model = Find<Transform>("SkinPreviewModel");
         Time.timeScale = 0f;
         Frames(2f);
-        Assert.Equal(2f, model.transform.eulerAngles.y, 2);
+        Assert.Equal(2f + 1f / 30f, model.eulerAngles.y, 2);
     }
 
     [Fact]
     public void BalancerButtonDestroysItselfOnAwake()
     {
-        GameObject button = new GameObject("Balancer", typeof(BalancerButton));
+        Engine.LoadScene(0);
         Frames(1f / 30f);
-        Assert.True(button == null);
+        Assert.Null(Object.FindObjectOfType<BalancerButton>());
     }
 
     [Fact]
