@@ -22,7 +22,6 @@ namespace UnityEngine
         private static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
         public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
@@ -74,8 +73,6 @@ namespace UnityEngine
         [NonSerialized] private Transform _transform;
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -428,7 +425,7 @@ namespace UnityEngine
         /// Calls a message method as Unity does: by name, private or public, declared on the type
         /// or a base type. An exception is logged, and the loop goes on.
         /// </summary>
-        public static void Send(Component c, string method, params object[] args)
+        internal static void Send(Component c, string method, params object[] args)
         {
             if (!(c is MonoBehaviour)) return;
             string key = c.GetType().FullName + "." + method + args.Length;

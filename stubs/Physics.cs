@@ -21,7 +21,6 @@ namespace UnityEngine
         public Vector3 point, normal;
         public float distance;
         public Collider collider;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public class Collider : Component { }
@@ -47,13 +46,12 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
     {
-        public static float gravity = -9.81f;
+        private const float gravity = -9.81f;
 
         private static IEnumerable<BoxCollider> Boxes(int mask)
         {
