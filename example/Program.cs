@@ -27,7 +27,8 @@ public static class Host
         string line;
         while (!Engine.QuitRequested && (line = input.ReadLine()) != null && line.Trim() != "quit")
         {
-            string[] w = line.Trim().Split(' ', line.StartsWith("type") ? 3 : 4);
+            line = line.Trim();
+            string[] w = line.Split(' ', line.StartsWith("type") ? 3 : 4);
             try
             {
                 Execute(w);

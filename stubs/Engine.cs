@@ -169,7 +169,7 @@ namespace UnityEngine
         /// </summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = this, routine = routine, frame = Engine.frame };
+            Coroutine c = new Coroutine { owner = this, routine = routine };
             if (Engine.Advance(c)) Engine.coroutines.Add(c);
             return c;
         }
