@@ -99,9 +99,9 @@ public class NameAbility : PassiveAbility
                         throw new NameAbility.WrongInputExeption(NameAbility.WrongInputExeption.Errors.WrongSymbol);
                     }
                 }
+                this.playerName = value.Replace(" " + this.deathCount, string.Empty).Replace(" ", string.Empty);
                 this.deathCount = 0;
                 Debug.Log(this.deathCount);
-                this.playerName = value.Replace(this.deathCount.ToString(), string.Empty).Replace(" ", string.Empty);
                 // The name and the zeroed count are written together, so a restart reloads both.
                 PlayerPrefs.SetString("Name", this.playerName);
                 PlayerPrefs.SetInt("DeathCount", this.deathCount);

@@ -122,15 +122,14 @@ public class SkinsShop : MonoBehaviour
                 rawImage2.texture = this.skins[this.selectedSkin].sprite;
             }
             this.SelectSkin(index);
-            // Logs the card's GameObject name. Unity gives clones a "(Clone)" suffix. This runs
-            // after the recursive SelectSkin above.
-            LANRIDORFlurry.Instance.pSetEventKeyVal("Buy Item", "Skin " + this.skinsItems[index].name);
+            // Logs the bought skin's name. This runs after the recursive SelectSkin above.
+            LANRIDORFlurry.Instance.pSetEventKeyVal("Buy Item", "Skin " + this.skins[index].name);
         }
-        // Every label is reset first, so only the card at index ends up reading "Selected".
+        // Every label is reset first, so only the selected skin's card ends up reading "Selected".
         foreach (SkinShopItem skinShopItem in this.skinsItems)
         {
             skinShopItem.stateText.text = "Select";
         }
-        this.skinsItems[index].stateText.text = "Selected";
+        this.skinsItems[this.selectedSkin].stateText.text = "Selected";
     }
 }

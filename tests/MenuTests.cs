@@ -21,7 +21,7 @@ public class MenuTests : EngineTest
         PlayerPrefs.SetInt("controlType", 2);
         MenuManager menu = LoadMenu();
 
-        Assert.Equal(1, PlayerPrefs.GetInt("sound"));
+        Assert.Equal(1f, PlayerPrefs.GetFloat("sound"));
         Assert.Equal(0, PlayerPrefs.GetInt("scores"));
         Assert.Equal(0, PlayerPrefs.GetInt("levelStars2"));
         Assert.Equal(-1, PlayerPrefs.GetInt("levelStars3"));
@@ -53,6 +53,9 @@ public class MenuTests : EngineTest
         Assert.Equal(2, menu.panelLevel.constraintCount);
         Assert.Equal(TextAnchor.MiddleCenter, menu.panelLevel.childAlignment);
         Assert.False(menu.panelLevelSwipe.enabled);
+        menu.LevelMax = 9;
+        menu.PlayerPrefsLoad();
+        Assert.Equal(1080 * 1.33f - 5 * 1080 / 4.5f, menu.panelLevelSwipe.leftBorderX, 3);
     }
 
     [Fact]
@@ -91,9 +94,10 @@ public class MenuTests : EngineTest
     [Fact]
     public void SoundOffSavesAndMutesAndOnRestoresAndControlTypeDimsTheOthers()
     {
-        PlayerPrefs.SetInt("soundOnOff", 1);
         MenuManager menu = LoadMenu();
         Click("OptionsMM");
+        Click("SoundButton");
+        Assert.Equal(1f, menu.soundSlider.value);
         menu.soundSlider.value = 0.7f;
         Click("SoundButton");
         Assert.Equal(0.7f, PlayerPrefs.GetFloat("sound"));

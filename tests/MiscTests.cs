@@ -20,6 +20,10 @@ public class MiscTests : EngineTest
         Engine.Step(0.1f);
         Assert.False(swipe.isOn);
         Assert.Equal(0f, swipe.dx);
+        swipe.SetIsOn(true);
+        Input.mousePosition = new Vector3(160f, 80f, 0f);
+        Engine.Step(0.1f);
+        Assert.Equal(0f, swipe.dx);
     }
 
     [Fact]

@@ -25,6 +25,7 @@ public class ShopTests : EngineTest
         Assert.Equal(150, PlayerPrefs.GetInt("scores"));
         Assert.False(skins.customizable[2].bought);
         Assert.Equal(0, shop.selectedSkin);
+        Assert.Equal("Selected", cards[0].stateText.text);
 
         Tap(cards[1]);
         Assert.Equal(50, PlayerPrefs.GetInt("scores"));
@@ -33,7 +34,7 @@ public class ShopTests : EngineTest
         Assert.Null(GameObject.Find("Skin0"));
         Assert.All(shop.pushSelectedSkinImages, image => Assert.Same(shop.skins[1].sprite, image.texture));
         Assert.Equal(new[] { "Select", "Selected", "Select" }, cards.Select(c => c.stateText.text).ToArray());
-        Assert.Equal(1, Count("Flurry: Buy Item {Buy Item=Skin SkinCard(Clone)}"));
+        Assert.Equal(1, Count("Flurry: Buy Item {Buy Item=Skin Black wolf}"));
 
         Tap(cards[0]);
         Assert.Equal(0, skins.selected);
@@ -92,6 +93,8 @@ public class ShopTests : EngineTest
         Assert.False(name.confirmation.interactable);
         field.text = "";
         Assert.Equal("Plese select a name", name.wrongInputMessage.text);
+        field.text = "R2D20";
+        Assert.Equal("R2D20", PlayerPrefs.GetString("Name"));
         field.text = "Max";
         Assert.True(name.confirmation.interactable);
         Assert.Equal("Max", PlayerPrefs.GetString("Name"));

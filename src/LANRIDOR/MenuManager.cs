@@ -128,7 +128,7 @@ namespace LANRIDOR
 
             if (!PlayerPrefs.HasKey("sound"))
             {
-                PlayerPrefs.SetInt("sound", 1);
+                PlayerPrefs.SetFloat("sound", 1);
             }
 
             if (!PlayerPrefs.HasKey("scores"))
@@ -216,7 +216,7 @@ namespace LANRIDOR
             {
                 panelLevel.constraintCount = 2;
                 panelLevelSwipe.enabled = true;
-                panelLevelSwipe.leftBorderX = (Screen.height * 1.33f) - ((LevelMax / 2) * Screen.height / 4.5f);
+                panelLevelSwipe.leftBorderX = (Screen.height * 1.33f) - (((LevelMax + 1) / 2) * Screen.height / 4.5f);
             }
 
             // Applies the saved control scheme; it must be a valid index into controlTypeImage.

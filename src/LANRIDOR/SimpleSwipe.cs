@@ -53,6 +53,7 @@ namespace LANRIDOR
                 if (Input.GetMouseButtonUp(0)) 
                 {
                     isOn = false;
+                    b = false;
                     dy = 0;
                     dx = 0;
                 }
