@@ -55,8 +55,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return (T)Engine.Clone(source, original, source.transform.position, source.transform.rotation);
+            Transform source = (original as GameObject ?? ((Component)(Object)original).gameObject).transform;
+            return Instantiate(original, source.position, source.rotation);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -485,7 +485,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Clones the whole hierarchy. Serialized fields are copied; references to objects of the
-        /// hierarchy point at the clone's own parts; UnityEvents start with no listeners.
+        /// hierarchy point at the clone's own parts; UnityEvents keep only their persistent listeners.
         /// </summary>
         internal static Object Clone(GameObject source, Object original, Vector3 position, Quaternion rotation)
         {
