@@ -68,19 +68,18 @@ public class Animal : MonoBehaviour
             this.audioSource = base.GetComponentInChildren<AudioSource>();
         }
         this.rb = base.GetComponent<Rigidbody>();
-        Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
+        Renderer[] renderers = base.GetComponentsInChildren<Renderer>();
         // A size of 0 means "compute it": sum each renderer's bounds volume times its mean local
         // scale, then multiply by the Animator's x scale. Bounds of 1×2×0.5 at scale 1 with an
         // Animator scale of 2 give 2. An Animator is required in this case.
         if (this.size == 0f)
         {
-            foreach (Renderer renderer in componentsInChildren)
+            foreach (Renderer renderer in renderers)
             {
                 Vector3 size = renderer.bounds.size;
                 Vector3 localScale = renderer.transform.localScale;
-                float num = (localScale.x + localScale.y + localScale.z) / 3f;
-                float num2 = size.x * size.y * size.z * num;
-                this.size += num2;
+                float meanScale = (localScale.x + localScale.y + localScale.z) / 3f;
+                this.size += size.x * size.y * size.z * meanScale;
             }
             this.size *= this.animator.transform.localScale.x;
         }
@@ -105,16 +104,16 @@ public class Animal : MonoBehaviour
     /// </summary>
     public T GetAbility<T>() where T : Ability
     {
-        Ability abilitiy;
-        if (this.abilitiesDictionary.TryGetValue(typeof(T), out abilitiy))
+        Ability cached;
+        if (this.abilitiesDictionary.TryGetValue(typeof(T), out cached))
         {
-            return abilitiy as T;
+            return cached as T;
         }
         foreach (Ability ability in this.abilities)
         {
             try
             {
-                T val = (T)((object)ability);
+                T val = (T)ability;
                 if ((UnityEngine.Object)val != null)
                 {
                     this.abilitiesDictionary.Add(typeof(T), val);
@@ -125,7 +124,7 @@ public class Animal : MonoBehaviour
             {
             }
         }
-        return (T)((object)null);
+        return null;
     }
 
     protected virtual void Update()
