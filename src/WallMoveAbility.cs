@@ -50,10 +50,10 @@ public class WallMoveAbility : MoveAbility
     protected override void Update()
     {
         base.Update();
-        Vector3 vector = new Vector3(CrossPlatformInputManager.GetAxis("Horizontal"), CrossPlatformInputManager.GetAxis("Vertical"), CrossPlatformInputManager.GetAxis("Height"));
+        Vector3 input = new Vector3(CrossPlatformInputManager.GetAxis("Horizontal"), CrossPlatformInputManager.GetAxis("Vertical"), CrossPlatformInputManager.GetAxis("Height"));
         // Only x and y come from input. z keeps its previous value, and the Height axis read above
         // is unused.
-        this.moveDirection = new Vector3(vector.x, vector.y, this.moveDirection.z);
+        this.moveDirection = new Vector3(input.x, input.y, this.moveDirection.z);
         // The probe starts 0.2 above the animal in world up and points along its own down. A hit
         // within raycastLengthForLandOn counts as grounded.
         Ray ray = new Ray(this.animal.transform.position + Vector3.up * 0.2f, -this.animal.transform.up);
@@ -82,24 +82,23 @@ public class WallMoveAbility : MoveAbility
             // per call.
             this.endurance.Value -= this.enduranceDecrease * this.refreshTime;
         }
-        Ray ray = new Ray(base.transform.position, base.transform.up * -1f);
-        RaycastHit raycastHit;
-        bool flag = Physics.Raycast(ray, out raycastHit, this.raycastLength, this.raycastMask);
+        Ray downRay = new Ray(base.transform.position, base.transform.up * -1f);
+        RaycastHit downHit;
+        bool hitBelow = Physics.Raycast(downRay, out downHit, this.raycastLength, this.raycastMask);
         // Moving down (y < 0) turns the forward probe backward, so it looks where the animal is
         // heading.
-        float d = (this.moveDirection.y < 0f) ? -1f : 1f;
-        Vector3 direction = base.transform.forward * d;
-        Ray ray2 = new Ray(base.transform.position, direction);
-        RaycastHit raycastHit2;
-        bool flag2 = Physics.Raycast(ray2, out raycastHit2, this.raycastLength, this.raycastMask, QueryTriggerInteraction.Ignore);
+        float sign = (this.moveDirection.y < 0f) ? -1f : 1f;
+        Ray aheadRay = new Ray(base.transform.position, base.transform.forward * sign);
+        RaycastHit aheadHit;
+        bool hitAhead = Physics.Raycast(aheadRay, out aheadHit, this.raycastLength, this.raycastMask, QueryTriggerInteraction.Ignore);
         // Priority order: the surface ahead, then the surface below, then the widening sweep.
-        if (flag2)
+        if (hitAhead)
         {
-            this.LerpRotate(raycastHit2);
+            this.LerpRotate(aheadHit);
         }
-        else if (flag)
+        else if (hitBelow)
         {
-            this.LerpRotate(raycastHit);
+            this.LerpRotate(downHit);
         }
         else
         {
@@ -116,16 +115,16 @@ public class WallMoveAbility : MoveAbility
     {
         RaycastHit raycastHit = default(RaycastHit);
         Ray ray = new Ray(base.transform.position, base.transform.up * -1f);
-        for (float num = this.raycastLength; num < 1f; num += this.animalRadius * 4f)
+        for (float length = this.raycastLength; length < 1f; length += this.animalRadius * 4f)
         {
             if (raycastHit.collider != null)
             {
                 break;
             }
-            for (float num2 = 1f; !Physics.Raycast(ray, out raycastHit, num, this.raycastMask) && num2 >= 0f; num2 -= 0.2f)
+            for (float down = 1f; !Physics.Raycast(ray, out raycastHit, length, this.raycastMask) && down >= 0f; down -= 0.2f)
             {
                 Debug.DrawRay(ray.origin, ray.direction);
-                ray.direction = base.transform.up * -num2 + base.transform.forward * (-direction * (1f - num2));
+                ray.direction = base.transform.up * -down + base.transform.forward * (-direction * (1f - down));
             }
         }
         if (raycastHit.collider != null)
@@ -146,8 +145,8 @@ public class WallMoveAbility : MoveAbility
     {
         Vector3 upwards = Vector3.Lerp(this.animal.transform.up, raycastHit.normal, Time.deltaTime * 8f);
         // Cross(right, normal) gives a forward that lies in the surface plane.
-        Vector3 vector = Vector3.Lerp(base.transform.forward, Vector3.Cross(base.transform.right, raycastHit.normal), Time.deltaTime * 12f);
-        this.animal.transform.LookAt(this.animal.transform.position + vector, upwards);
+        Vector3 forward = Vector3.Lerp(base.transform.forward, Vector3.Cross(base.transform.right, raycastHit.normal), Time.deltaTime * 12f);
+        this.animal.transform.LookAt(this.animal.transform.position + forward, upwards);
         // When farther than animalRadius from the surface, the animal is pulled toward it along
         // its own down.
         if (raycastHit.distance > this.animalRadius)
@@ -159,8 +158,8 @@ public class WallMoveAbility : MoveAbility
             // Angle to world up: 0 on flat ground, 90 on a vertical wall. Above
             // fallOffButtonShowAngle (default 45) gravity is off and the button shows. Otherwise
             // gravity returns unless grounded.
-            float num = Vector3.Angle(raycastHit.normal, Vector3.up);
-            if (num > this.fallOffButtonShowAngle)
+            float angle = Vector3.Angle(raycastHit.normal, Vector3.up);
+            if (angle > this.fallOffButtonShowAngle)
             {
                 this.animal.rb.useGravity = false;
                 this.buttonFall.SetActive(true);
@@ -212,6 +211,5 @@ public class WallMoveAbility : MoveAbility
             yield return 0;
         }
         this.StopFall();
-        yield break;
     }
 }

@@ -59,24 +59,23 @@ public class WallMoveAbility1 : MoveAbility
             // per call.
             this.endurance.Value -= this.enduranceDecrease * this.refreshTime;
         }
-        Ray ray = new Ray(base.transform.position, base.transform.up * -1f);
-        RaycastHit raycastHit;
-        bool flag = Physics.Raycast(ray, out raycastHit, this.raycastLength, this.raycastMask);
+        Ray downRay = new Ray(base.transform.position, base.transform.up * -1f);
+        RaycastHit downHit;
+        bool hitBelow = Physics.Raycast(downRay, out downHit, this.raycastLength, this.raycastMask);
         // Moving down (y < 0) turns the forward probe backward, so it looks where the animal is
         // heading.
-        float d = (this.moveDirection.y < 0f) ? -1f : 1f;
-        Vector3 direction = base.transform.forward * d;
-        Ray ray2 = new Ray(base.transform.position, direction);
-        RaycastHit raycastHit2;
-        bool flag2 = Physics.Raycast(ray2, out raycastHit2, this.raycastLength, this.raycastMask, QueryTriggerInteraction.Ignore);
+        float sign = (this.moveDirection.y < 0f) ? -1f : 1f;
+        Ray aheadRay = new Ray(base.transform.position, base.transform.forward * sign);
+        RaycastHit aheadHit;
+        bool hitAhead = Physics.Raycast(aheadRay, out aheadHit, this.raycastLength, this.raycastMask, QueryTriggerInteraction.Ignore);
         // Priority order: the surface ahead, then the surface below, then the widening sweep.
-        if (flag2)
+        if (hitAhead)
         {
-            this.LerpRotate(raycastHit2);
+            this.LerpRotate(aheadHit);
         }
-        else if (flag)
+        else if (hitBelow)
         {
-            this.LerpRotate(raycastHit);
+            this.LerpRotate(downHit);
         }
         else
         {
@@ -92,16 +91,16 @@ public class WallMoveAbility1 : MoveAbility
     {
         RaycastHit raycastHit = default(RaycastHit);
         Ray ray = new Ray(base.transform.position, base.transform.up * -1f);
-        for (float num = this.raycastLength; num < 1f; num += this.animalRadius * 4f)
+        for (float length = this.raycastLength; length < 1f; length += this.animalRadius * 4f)
         {
             if (raycastHit.collider != null)
             {
                 break;
             }
-            for (float num2 = 1f; !Physics.Raycast(ray, out raycastHit, num, this.raycastMask) && num2 >= 0f; num2 -= 0.2f)
+            for (float down = 1f; !Physics.Raycast(ray, out raycastHit, length, this.raycastMask) && down >= 0f; down -= 0.2f)
             {
                 Debug.DrawRay(ray.origin, ray.direction);
-                ray.direction = base.transform.up * -num2 + base.transform.forward * (-direction * (1f - num2));
+                ray.direction = base.transform.up * -down + base.transform.forward * (-direction * (1f - down));
             }
         }
         if (raycastHit.collider != null)
@@ -121,8 +120,8 @@ public class WallMoveAbility1 : MoveAbility
     private void LerpRotate(RaycastHit raycastHit)
     {
         Vector3 upwards = Vector3.Lerp(this.animal.transform.up, raycastHit.normal, Time.deltaTime * 8f);
-        Vector3 vector = Vector3.Lerp(base.transform.forward, Vector3.Cross(base.transform.right, raycastHit.normal), Time.deltaTime * 12f);
-        this.animal.transform.LookAt(this.animal.transform.position + vector, upwards);
+        Vector3 forward = Vector3.Lerp(base.transform.forward, Vector3.Cross(base.transform.right, raycastHit.normal), Time.deltaTime * 12f);
+        this.animal.transform.LookAt(this.animal.transform.position + forward, upwards);
         if (raycastHit.distance > this.animalRadius)
         {
             this.animal.transform.position = Vector3.Lerp(this.animal.transform.position, this.animal.transform.position - this.animal.transform.up * this.animalRadius, Time.deltaTime * 30f);
@@ -131,8 +130,8 @@ public class WallMoveAbility1 : MoveAbility
         {
             // Here the angle only toggles the button. Gravity is left to UpdateState and the fall
             // code.
-            float num = Vector3.Angle(raycastHit.normal, Vector3.up);
-            if (num > this.fallOffButtonShowAngle)
+            float angle = Vector3.Angle(raycastHit.normal, Vector3.up);
+            if (angle > this.fallOffButtonShowAngle)
             {
                 this.buttonFall.SetActive(true);
             }
@@ -183,6 +182,5 @@ public class WallMoveAbility1 : MoveAbility
         }
         // Gravity goes back off once the loop sees falling cleared.
         this.animal.rb.useGravity = false;
-        yield break;
     }
 }
