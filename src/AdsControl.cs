@@ -36,10 +36,7 @@ public class AdsControl : MonoBehaviour
                 AdsControl._instance = UnityEngine.Object.FindObjectOfType<AdsControl>();
                 if (AdsControl._instance == null)
                 {
-                    AdsControl._instance = new GameObject("AdsControl", new Type[]
-                    {
-                        typeof(AdsControl)
-                    }).GetComponent<AdsControl>();
+                    AdsControl._instance = new GameObject("AdsControl", typeof(AdsControl)).GetComponent<AdsControl>();
                 }
             }
             return AdsControl._instance;
@@ -138,6 +135,5 @@ public class AdsControl : MonoBehaviour
             yield return 0;
         }
         this.ShowAds();
-        yield break;
     }
 }
