@@ -9,22 +9,22 @@ public class WaterKillPlayer : MonoBehaviour
     /// </summary>
     private void OnCollisionStay(Collision other)
     {
-        Animal component = other.transform.GetComponent<Animal>();
-        if (component != null)
+        Animal animal = other.transform.GetComponent<Animal>();
+        if (animal != null)
         {
-            Health abillityFromAnimal = component.GetAbility<Health>();
-            if (component == Player.Instance)
+            Health health = animal.GetAbility<Health>();
+            if (animal == Player.Instance)
             {
                 // No null check on this branch, so the player must have a Health ability.
-                abillityFromAnimal.ApplyDamage(1f, true);
-                if (abillityFromAnimal.Value <= 1f)
+                health.ApplyDamage(1f, true);
+                if (health.Value <= 1f)
                 {
                     GameManager.Instance.DieCauseOfWater();
                 }
             }
-            else if (abillityFromAnimal != null)
+            else if (health != null)
             {
-                abillityFromAnimal.ApplyDamage(10000f, true);
+                health.ApplyDamage(10000f, true);
             }
         }
     }
