@@ -16,22 +16,22 @@ public class NameAbility : PassiveAbility
             Empty = 1
         }
 
-        public NameAbility.WrongInputExeption.Errors error;
+        public Errors error;
 
         /// <summary>
         /// Logs the matching message and stores the code. Any code other than WrongSymbol is
         /// treated as Empty.
         /// </summary>
-        public WrongInputExeption(NameAbility.WrongInputExeption.Errors errCode)
+        public WrongInputExeption(Errors errCode)
         {
-            if (errCode == NameAbility.WrongInputExeption.Errors.WrongSymbol)
+            if (errCode == Errors.WrongSymbol)
             {
-                Debug.Log(NameAbility.WrongInputExeption.WrongSymbolMessage());
+                Debug.Log(WrongSymbolMessage());
                 this.error = errCode;
             }
             else
             {
-                Debug.Log(NameAbility.WrongInputExeption.EmptyStringMessage());
+                Debug.Log(EmptyStringMessage());
                 this.error = errCode;
             }
         }
@@ -82,13 +82,13 @@ public class NameAbility : PassiveAbility
         {
             // Assigning the text the getter already returns does nothing, so writing the shown
             // "Wolf 3" back does not reset the counter.
-            if (!(this.Name == value))
+            if (this.Name != value)
             {
                 // Empty and null are rejected before the per-character check, which would fail on
                 // null.
                 if (string.Empty == value || value == null)
                 {
-                    throw new NameAbility.WrongInputExeption(NameAbility.WrongInputExeption.Errors.Empty);
+                    throw new WrongInputExeption(WrongInputExeption.Errors.Empty);
                 }
                 // Every character must be a letter or digit, so a space anywhere rejects the
                 // value.
@@ -96,7 +96,7 @@ public class NameAbility : PassiveAbility
                 {
                     if (!char.IsLetterOrDigit(c))
                     {
-                        throw new NameAbility.WrongInputExeption(NameAbility.WrongInputExeption.Errors.WrongSymbol);
+                        throw new WrongInputExeption(WrongInputExeption.Errors.WrongSymbol);
                     }
                 }
                 this.playerName = value.Replace(" " + this.deathCount, string.Empty).Replace(" ", string.Empty);
@@ -143,18 +143,18 @@ public class NameAbility : PassiveAbility
         {
             this.Name = this.input.text;
         }
-        catch (NameAbility.WrongInputExeption wrongInputExeption)
+        catch (WrongInputExeption wrongInputExeption)
         {
-            if (wrongInputExeption.error == NameAbility.WrongInputExeption.Errors.WrongSymbol)
+            if (wrongInputExeption.error == WrongInputExeption.Errors.WrongSymbol)
             {
-                this.wrongInputMessage.text = NameAbility.WrongInputExeption.WrongSymbolMessage();
+                this.wrongInputMessage.text = WrongInputExeption.WrongSymbolMessage();
                 this.wrongInputWindow.SetActive(true);
                 this.confirmation.interactable = false;
                 return;
             }
-            if (wrongInputExeption.error == NameAbility.WrongInputExeption.Errors.Empty)
+            if (wrongInputExeption.error == WrongInputExeption.Errors.Empty)
             {
-                this.wrongInputMessage.text = NameAbility.WrongInputExeption.EmptyStringMessage();
+                this.wrongInputMessage.text = WrongInputExeption.EmptyStringMessage();
                 this.wrongInputWindow.SetActive(true);
                 this.confirmation.interactable = false;
                 return;
