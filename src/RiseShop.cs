@@ -86,8 +86,7 @@ public class RiseShop : MonoBehaviour
         // past the end of the array.
         if (!this.buyAllRise)
         {
-            int index = this.selectedSkin + 1;
-            this.SelectSkin(index);
+            this.SelectSkin(this.selectedSkin + 1);
             this.ApplyText();
         }
         else
@@ -129,10 +128,9 @@ public class RiseShop : MonoBehaviour
         {
             // Cards start at the selected entry and wrap. With 3 cards, 5 entries and selectedSkin
             // 3, they show 3, 4 and 0. skinsRise needs at least as many entries as riseizable.
-            int num = (this.selectedSkin + i) % this.customize.riseizable.Length;
-            this.skinsItems[i].skin = this.skinsRise[num];
-            Riseizable riseizable = this.customize.riseizable[num];
-            this.skinsItems[i].riseizable = riseizable;
+            int entry = (this.selectedSkin + i) % this.customize.riseizable.Length;
+            this.skinsItems[i].skin = this.skinsRise[entry];
+            this.skinsItems[i].riseizable = this.customize.riseizable[entry];
             RiseAbillity.count = 0;
             this.skinsItems[i].Initialize();
         }

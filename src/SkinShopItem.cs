@@ -46,7 +46,7 @@ public class SkinShopItem : MonoBehaviour
     {
         this.priceText.text = this.customizable.price.ToString();
         // Card 0 always shows as owned, whatever its customizable.bought flag says.
-        this.Bought = ((this.index != 0) ? this.customizable.bought : true);
+        this.Bought = this.index == 0 || this.customizable.bought;
         this.skinImage.texture = this.skin.sprite;
         this.skinName.text = this.skin.name;
         this.descriptionText.text = this.skin.description;

@@ -75,7 +75,7 @@ public class SkinsShop : MonoBehaviour
             for (int i = 1; i < this.customize.customizable.Length; i++)
             {
                 Customizable customizable = this.customize.customizable[i];
-                this.skinsItems[i] = UnityEngine.Object.Instantiate<SkinShopItem>(this.templateSkin);
+                this.skinsItems[i] = UnityEngine.Object.Instantiate(this.templateSkin);
                 // Passing false keeps the clone's local layout under the template's parent. Scale
                 // is copied separately.
                 this.skinsItems[i].transform.SetParent(parent, false);
@@ -117,9 +117,9 @@ public class SkinsShop : MonoBehaviour
             this.skinsItems[index].priceText.gameObject.SetActive(false);
             this.selectedSkin = index;
             this.customize.SetCustom(this.selectedSkin);
-            foreach (RawImage rawImage2 in this.pushSelectedSkinImages)
+            foreach (RawImage rawImage in this.pushSelectedSkinImages)
             {
-                rawImage2.texture = this.skins[this.selectedSkin].sprite;
+                rawImage.texture = this.skins[this.selectedSkin].sprite;
             }
             this.SelectSkin(index);
             // Logs the bought skin's name. This runs after the recursive SelectSkin above.
