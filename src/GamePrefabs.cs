@@ -87,7 +87,7 @@ public class GamePrefabs : MonoBehaviour {
         void SpawnItem(Transform point)
         {
             Quaternion q = (!randomYRotation) ? (point.rotation) : QuaternionExtensions.RandomYRotation();
-            GameObject obj = GameObject.Instantiate(items.RandomItem(), point.position, q) as GameObject;
+            GameObject obj = GameObject.Instantiate(items.RandomItem(), point.position, q);
             obj.transform.parent = container;
             // An empty tag leaves the prefab's own tag in place.
             if (!string.Equals(tag, string.Empty))

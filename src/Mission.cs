@@ -90,7 +90,7 @@ public class Mission : MonoBehaviour
 
             spawnsUsed.Add(item);
 
-            GameObject bossGO = Instantiate(GamePrefabs.Instance.bosses.RandomItem(), item.position, Quaternion.identity) as GameObject;
+            Instantiate(GamePrefabs.Instance.bosses.RandomItem(), item.position, Quaternion.identity);
         }
     }
 
