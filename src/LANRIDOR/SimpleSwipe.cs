@@ -14,7 +14,7 @@ namespace LANRIDOR
 
         private float mouseCurrX, mousePrevX;
         private float mouseCurrY, mousePrevY;
-        bool b;
+        bool isTracking;
         float dt; 
 
         public void SetIsOn (bool b) {
@@ -40,7 +40,7 @@ namespace LANRIDOR
                     // The timer starts at 1000 seconds, so a single drag keeps tracking for
                     // practically its whole length.
                     dt = 1000;
-                    b = true;
+                    isTracking = true;
                     dy = 0;
                     mouseCurrX = Input.mousePosition.x;
                     mousePrevX = mouseCurrX;
@@ -53,7 +53,7 @@ namespace LANRIDOR
                 if (Input.GetMouseButtonUp(0)) 
                 {
                     isOn = false;
-                    b = false;
+                    isTracking = false;
                     dy = 0;
                     dx = 0;
                 }
@@ -61,13 +61,13 @@ namespace LANRIDOR
                 if (dt < 0) 
                 {
                     dt = 0;
-                    b = false;
+                    isTracking = false;
                 }
                 else
                 {
                     if (isUnscaledDeltaTime) dt -= Time.unscaledDeltaTime;
                     else dt -= Time.deltaTime;
-                    if (b) 
+                    if (isTracking) 
                     {
                         mousePrevX = mouseCurrX;
                         mouseCurrX = Input.mousePosition.x;
