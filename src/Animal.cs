@@ -113,11 +113,11 @@ public class Animal : MonoBehaviour
         {
             try
             {
-                T val = (T)ability;
-                if ((UnityEngine.Object)val != null)
+                T match = (T)ability;
+                if ((UnityEngine.Object)match != null)
                 {
-                    this.abilitiesDictionary.Add(typeof(T), val);
-                    return val;
+                    this.abilitiesDictionary.Add(typeof(T), match);
+                    return match;
                 }
             }
             catch (Exception)
